@@ -72,7 +72,7 @@ namespace Calveren.Plugin
             var diff = new CadObject { Kind = "diff", Parts = ids.Select(id => Objects[id]).ToArray() };
             foreach (var id in ids)
             {
-                Objects.Remove(id);
+                ObjectDelete(id);
             }
             return Add(diff);
         }
